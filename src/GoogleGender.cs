@@ -1,0 +1,9 @@
+/// <summary>
+/// Unknown is 0, so an unset value reads as Unknown.
+/// </summary>
+public enum GoogleGender : int
+{
+	Unknown = 0,
+	Male = 1,
+	Female = 2
+}

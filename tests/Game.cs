@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the start as a player would, and reads what the game printed.</summary>
+public static class Game
+{
+	static StringWriter output;
+
+	/// <summary>A new run of the start, on the splash.</summary>
+	public static void Boot()
+	{
+		output = new StringWriter();
+		Console.SetOut(output);
+		Program.Start();
+	}
+
+	/// <summary>A new run: the splash, then gamePlay with Mario landed and the menu in.</summary>
+	public static void Menu(int tutCount = 0)
+	{
+		Boot();
+		PlayerPrefs.SetInt("tutCount", tutCount);
+		Do("wait 4");
+	}
+
+	/// <summary>From the menu, a play with the tutorial already done.</summary>
+	public static void Playing()
+	{
+		Menu(4);
+		Do("click Button_Play", "wait 1.5");
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (string command in commands)
+			Program.Command(command);
+	}
+
+	/// <summary>What the game printed since the last call.</summary>
+	public static string Printed()
+	{
+		string text = output.ToString();
+		output.GetStringBuilder().Clear();
+		return text;
+	}
+
+	public static GV gv { get { return GV.Instance; } }
+
+	public static Transform Find(string name) { return GameObject.Find(name).transform; }
+
+	public static Transform mario { get { return Find("Sprite_Mario"); } }
+
+	public static T[] All<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+
+	public static string Label(string header) { return Find(header).FindChild("Label").GetComponent<UILabel>().text; }
+
+	/// <summary>Puts Mario at that point of the world, at rest.</summary>
+	public static void Put(float x, float y)
+	{
+		mario.position = new Vector3(x, y, 0f);
+		mario.GetComponent<Rigidbody>().velocity = Vector3.zero;
+	}
+}

@@ -59,6 +59,14 @@ public static class Game
 
 	public static string Label(string header) { return Find(header).FindChild("Label").GetComponent<UILabel>().text; }
 
+	/// <summary>Mario walks into the guard robot of the first screens, and the menu comes back.</summary>
+	public static void GameOver()
+	{
+		Transform guard = All<GuardRobotHandler>().First().transform;
+		Put(guard.position.x - 0.12f, guard.position.y);
+		Do("wait 6");
+	}
+
 	/// <summary>Puts Mario at that point of the world, at rest.</summary>
 	public static void Put(float x, float y)
 	{

@@ -43,9 +43,7 @@ public class StartTests
 		Put(0.6f, -0.5f);
 		Do("tap", "wait 1.5");
 		Assert.Equal(1, gv.currentScore);
-		Transform guard = All<GuardRobotHandler>().Single().transform;
-		Put(guard.position.x - 0.12f, guard.position.y);
-		Do("wait 6");
+		GameOver();
 		Assert.True(gv.gameOverInProgress);
 		Assert.Equal(0f, Find("Button_Play").position.x, 2);
 		Assert.Equal(1, PlayerPrefs.GetInt("BS", 0));

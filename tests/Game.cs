@@ -63,8 +63,26 @@ public static class Game
 	public static void GameOver()
 	{
 		Transform guard = All<GuardRobotHandler>().First().transform;
-		Put(guard.position.x - 0.12f, guard.position.y);
-		Do("wait 6");
+		for (int hits = 0; hits < 3 && !gv.gameOverInProgress; hits++)
+		{
+			Put(guard.position.x - 0.12f, guard.position.y);
+			Do("wait 0.5");
+		}
+		Do("wait 5.5");
+	}
+
+	/// <summary>
+	/// As if Mario had walked on until the left platform wraps: the world is moved up to that point, then he
+	/// walks the last frames, high above the floor's hazards.
+	/// </summary>
+	public static void Wrap()
+	{
+		Transform bg1 = Find("BG1"), bgNext = Find("BGNext");
+		float shift = -3.33f - System.Math.Min(bg1.position.x, bgNext.position.x);
+		bg1.position = bg1.position + new Vector3(shift, 0f, 0f);
+		bgNext.position = bgNext.position + new Vector3(shift, 0f, 0f);
+		Put(-0.25f, 0.9f);
+		Do("right", "wait 0.05", "release", "wait 0.05");
 	}
 
 	/// <summary>Puts Mario at that point of the world, at rest.</summary>

@@ -19,6 +19,7 @@ public class GuardRobotTop : MonoBehaviour {
 			// Moves down to local y -700 while turning 880 degrees, both over 0.6 s.
 			LeanTween.moveLocalY(transform.parent.gameObject, -700, 0.6f);
 			LeanTween.rotateLocal(transform.parent.gameObject, new Vector3(0,0,880), 0.6f).setOnComplete(MakeShortFalse);
+			StartCoroutine(endingAnimation());
 		}
 	}
 	IEnumerator endingAnimation () {

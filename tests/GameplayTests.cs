@@ -63,6 +63,93 @@ public class GameplayTests
 		Assert.Contains("sound: powerUp", Printed());
 	}
 
+	[Fact]
+	public void TheGuardRobotShrinksABigMarioAndKillsASmallOne()
+	{
+		Playing();
+		Transform growth = All<CakeHandler2>().Single().transform;
+		Put(growth.position.x - 0.05f, -0.5f);
+		Do("wait 0.5");
+		Transform guard = All<GuardRobotHandler>().Single().transform;
+		Printed();
+		Put(guard.position.x - 0.13f, guard.position.y);
+		Do("wait 0.5");
+		Assert.False(gv.gameOverInProgress);
+		Assert.False(gv.marioIsBig);
+		Assert.Equal(1f, mario.localScale.x, 2);
+		Assert.Contains("sound: sizeReduce", Printed());
+
+		Put(guard.position.x - 0.6f, -0.5f);
+		Do("wait 0.1");
+		Put(guard.position.x - 0.12f, guard.position.y);
+		Do("wait 0.1");
+		Assert.True(gv.gameOverInProgress);
+		Assert.Contains("sound: lifeLost", Printed());
+		Assert.True(mario.GetComponent<Rigidbody>().isKinematic);
+		Do("wait 0.5");
+		Assert.False(mario.GetComponent<Rigidbody>().isKinematic);
+		Assert.False(mario.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void StompsPressABadavaAndSpinTheGuardRobotAway()
+	{
+		Playing();
+		Transform guard = All<GuardRobotHandler>().Single().transform;
+		Put(guard.position.x, guard.position.y + 0.35f);
+		Do("wait 0.3");
+		Assert.Equal("GuardRobot1", guard.GetComponent<UISprite>().spriteName);
+		Do("wait 0.7");
+		Assert.Empty(All<GuardRobotHandler>());
+		Assert.False(gv.dontShort);
+		Assert.False(gv.gameOverInProgress);
+
+		Wrap();
+		Do("wait 1");
+		badavaHandler badava = All<badavaHandler>().Single();
+		Transform body = badava.transform;
+		Assert.InRange(body.position.y, -0.56f, -0.5f);
+		Put(body.position.x, body.position.y + 0.4f);
+		Do("wait 0.3");
+		Assert.Equal("badavaPressed", badava.GetComponent<UISprite>().spriteName);
+		Assert.Equal(3f, body.localScale.y);
+		Assert.False(gv.gameOverInProgress);
+		Do("wait 0.6");
+		Assert.Empty(All<badavaHandler>());
+	}
+
+	[Fact]
+	public void LavaItsFireballAndThePipeFlowerKill()
+	{
+		foreach (System.Type hazard in new[] { typeof(lavaHandler), typeof(lavaFireballHandler), typeof(pipeFlowerHandler) })
+		{
+			Playing();
+			for (int i = 0; i < 6 && UnityEngine.Object.FindObjectsOfType(hazard).Length == 0; i++)
+				Wrap();
+			Transform target = ((Component)UnityEngine.Object.FindObjectsOfType(hazard).First()).transform;
+			Do("wait 0.1");
+			Put(target.position.x, target.position.y);
+			Do("wait 0.1");
+			Assert.True(gv.gameOverInProgress, hazard.Name);
+		}
+	}
+
+	[Fact]
+	public void MarioFallsThroughALavaGapIntoTheLava()
+	{
+		Playing();
+		for (int i = 0; i < 6 && All<lavaHandler>().Length == 0; i++)
+			Wrap();
+		Transform lava = All<lavaHandler>().First().transform;
+		Do("wait 0.1");
+		Put(lava.position.x - 0.6f, -0.5f);
+		Do("wait 0.2");
+		Assert.InRange(mario.position.y, -0.51f, -0.49f);
+		Put(lava.position.x, -0.5f);
+		Do("wait 0.3");
+		Assert.True(gv.gameOverInProgress);
+	}
+
 	static void Restart()
 	{
 		GameOver();

@@ -150,6 +150,58 @@ public class GameplayTests
 		Assert.True(gv.gameOverInProgress);
 	}
 
+	[Fact]
+	public void FiremanAndDropperComeDownAfterTheFirstHurdleFireAndGoUpSwappedAtAGameOver()
+	{
+		ToTheFirstHurdle();
+		Assert.Equal(GV.RoboHeight.GoingDown, gv.roboHeight);
+		Put(-0.3f, -0.5f);
+		Do("wait 4");
+		Assert.Equal(GV.RoboHeight.DownFlying, gv.roboHeight);
+		Assert.InRange(Find("Sprite_Fireman").localPosition.y, 240f, 300f);
+		Assert.True(Find("Sprite_Fireman").localPosition.x > 0f);
+
+		for (int i = 0; i < 600 && !gv.gameOverInProgress; i++)
+			Do("wait 0.02");
+		Assert.NotEmpty(All<rocketFireHandler>());
+		Assert.Single(All<dropFire>());
+		Assert.True(gv.gameOverInProgress);
+		Assert.Equal(mario.position.x, All<dropFire>().Single().transform.position.x, 1);
+
+		while (gv.roboHeight != GV.RoboHeight.UpFlying)
+			Do("wait 0.02");
+		Assert.Equal(1, gv.upRoboReplacementCount);
+		Assert.True(Find("Sprite_Dropper").localPosition.x > 500f);
+		Assert.True(Find("Sprite_Fireman").localPosition.x < -500f);
+		Assert.InRange(Find("Sprite_Fireman").localPosition.y, 500f, 502f);
+	}
+
+	[Fact]
+	public void FiremansFireKillsASmallMario()
+	{
+		ToTheFirstHurdle();
+		Do("wait 4");
+		for (int i = 0; i < 400 && All<rocketFireHandler>().Length == 0; i++)
+			Do("wait 0.02");
+		Transform fire = All<rocketFireHandler>().First().transform;
+		Put(fire.position.x - 0.1f, fire.position.y);
+		Do("wait 0.1");
+		Assert.True(gv.gameOverInProgress);
+	}
+
+	/// <summary>Two platforms on, the badavas of the first one stomped on the way.</summary>
+	static void ToTheFirstHurdle()
+	{
+		Playing();
+		Wrap();
+		foreach (badavaHandler badava in All<badavaHandler>())
+		{
+			Put(badava.transform.position.x, badava.transform.position.y + 0.4f);
+			Do("wait 0.4");
+		}
+		Wrap();
+	}
+
 	static void Restart()
 	{
 		GameOver();

@@ -65,6 +65,8 @@ public static class Game
 		Transform guard = All<GuardRobotHandler>().First().transform;
 		for (int hits = 0; hits < 3 && !gv.gameOverInProgress; hits++)
 		{
+			Put(guard.position.x - 0.6f, -0.5f);
+			Do("wait 0.05");
 			Put(guard.position.x - 0.12f, guard.position.y);
 			Do("wait 0.5");
 		}

@@ -72,15 +72,17 @@ public class GameplayTests
 		Do("wait 0.5");
 		Transform guard = All<GuardRobotHandler>().Single().transform;
 		Printed();
+		Assert.True(gv.marioIsBig);
 		Put(guard.position.x - 0.13f, guard.position.y);
-		Do("wait 0.5");
-		Assert.False(gv.gameOverInProgress);
-		Assert.False(gv.marioIsBig);
-		Assert.Equal(1f, mario.localScale.x, 2);
-		Assert.Contains("sound: sizeReduce", Printed());
-
-		Put(guard.position.x - 0.6f, -0.5f);
 		Do("wait 0.1");
+		string printed = Printed();
+		Assert.False(gv.gameOverInProgress, printed);
+		Assert.False(gv.marioIsBig);
+		Assert.Contains("sound: sizeReduce", printed);
+		Put(guard.position.x - 0.6f, -0.5f);
+		Do("wait 0.5");
+		Assert.Equal(1f, mario.localScale.x, 2);
+
 		Put(guard.position.x - 0.12f, guard.position.y);
 		Do("wait 0.1");
 		Assert.True(gv.gameOverInProgress);
@@ -187,6 +189,131 @@ public class GameplayTests
 		Put(fire.position.x - 0.1f, fire.position.y);
 		Do("wait 0.1");
 		Assert.True(gv.gameOverInProgress);
+	}
+
+	[Fact]
+	public void AtTheFlagMarioClimbsAndTheNextLevelComesWithAnInterstitialEverySecondTime()
+	{
+		Playing();
+		for (int level = 1; level <= 2; level++)
+		{
+			int wraps = 0;
+			while (!gv.flagHasCreated)
+			{
+				Wrap();
+				wraps++;
+			}
+			Assert.Equal(7 + 4 * (level - 1), wraps);
+			Assert.Equal(1, gv.currentDistance);
+			Transform pole = All<flagHandler>().Single().transform;
+			Do("wait 0.1");
+			Printed();
+			Put(pole.position.x - 0.11f, -0.5f);
+			Do("wait 1.5");
+			Assert.True(gv.levelUpInProgress);
+			Assert.True(mario.position.y > pole.position.y + 1.1f);
+			Do("wait 6");
+			Assert.False(gv.levelUpInProgress);
+			Assert.Equal(level + 1, gv.currentLevel);
+			Assert.Equal(8 + 4 * level, gv.currentDistance);
+			Assert.Equal("Dist : " + (8 + 4 * level), Label("Distance"));
+			Assert.Equal("Level : " + (level + 1), Label("Level"));
+			Assert.Empty(All<flagHandler>());
+			string printed = Printed();
+			Assert.Contains("sound: stageClear", printed);
+			Assert.Equal(level, printed.Split('\n').Count(line => line.Trim() == "interstitial shown"));
+		}
+		Assert.Equal("Clouds3", Find("Cloud1").GetComponent<UISprite>().spriteName);
+		Do("wait 1");
+		Assert.InRange(mario.position.y, -0.55f, -0.45f);
+	}
+
+	[Fact]
+	public void TheRocketComesDownAtTheFlagDropsFiveFiresAndFliesUp()
+	{
+		Playing();
+		while (!gv.flagHasCreated)
+			Wrap();
+		Do("wait 0.1");
+		Transform pole = All<flagHandler>().Single().transform;
+		float shift = 1.3f - pole.position.x;
+		foreach (Transform platform in new[] { Find("BG1"), Find("BGNext") })
+			platform.position = platform.position + new Vector3(shift, 0f, 0f);
+		Put(pole.position.x - 1f, -0.5f);
+		Do("wait 3");
+		Transform rocket = All<rocketHandler>().Single().transform;
+		Assert.Equal(GV.RoboRockHeight.DownFlying, gv.roborockHeight);
+		Assert.InRange(rocket.position.x, pole.position.x - 0.35f, pole.position.x - 0.25f);
+		Assert.InRange(rocket.localPosition.y, -130f, -70f);
+		Do("wait 10");
+		Assert.Equal(5, All<firemanFireHandler>().Length);
+		Assert.False(gv.flagHasCreated);
+		Assert.NotEqual(GV.RoboRockHeight.DownFlying, gv.roborockHeight);
+		Assert.False(gv.gameOverInProgress);
+	}
+
+	[Fact]
+	public void GameOverShowsThePopupThenTheMenuWithTheBestScoreOnlyRaised()
+	{
+		Playing();
+		Put(0.6f, -0.5f);
+		Do("tap", "wait 1.5");
+		GameOver();
+		Assert.Contains("sound: gameOver", Printed());
+		Assert.Equal(1, PlayerPrefs.GetInt("BS", 0));
+		Assert.True(Find("bestScore").gameObject.activeInHierarchy);
+		Assert.Equal("1", Find("bestScore").GetComponent<UILabel>().text);
+		Assert.Equal(170f, Find("SocialPanel").localPosition.y, 0);
+		Assert.Equal(2.08f, Find("Score").position.x, 2);
+		Assert.Equal(700f, Find("Button_Right").localPosition.x, 0);
+
+		Do("click Button_Play", "wait 1.5");
+		Assert.Null(GameObject.Find("bestScore"));
+		GameOver();
+		Assert.Equal(1, PlayerPrefs.GetInt("BS", 0));
+		Assert.Equal("1", Find("bestScore").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void FpsLabelReadsSixtyEachHalfSecond()
+	{
+		Menu();
+		UILabel fps = Find("FPS").GetComponent<UILabel>();
+		fps.text = "";
+		Do("wait 0.5");
+		Assert.Equal("FPS = 60.00", fps.text);
+	}
+
+	[Fact]
+	public void CloudsDriftAndWrapTheBalloonWandersTheHintHandsLoop()
+	{
+		Menu();
+		Transform cloud1 = Find("Cloud1"), cloud2 = Find("Cloud2"), balloon = Find("Balloon");
+		float x = cloud1.position.x;
+		Vector3 before = balloon.localPosition;
+		Do("wait 1");
+		Assert.Equal(x - 0.02f, cloud1.position.x, 3);
+		Assert.NotEqual(before.x, balloon.localPosition.x);
+		cloud1.position = new Vector3(-3.333f, cloud1.position.y, 0f);
+		Do("wait 0.05");
+		Assert.Equal(cloud2.position.x + 3.3f, cloud1.position.x, 2);
+
+		Transform hand = All<ScoreHand>().Single().transform;
+		Do("wait 0.3");
+		Assert.InRange(hand.localPosition.x, -300f, -240f);
+		for (int i = 0; i < 60 && hand.gameObject.activeInHierarchy; i++)
+			Do("wait 0.02");
+		Assert.False(hand.gameObject.activeInHierarchy);
+		Assert.Equal(-240f, hand.localPosition.x, 1);
+		Do("wait 0.45");
+		Assert.True(hand.gameObject.activeInHierarchy);
+		for (int i = 0; i < 100; i++)
+		{
+			Do("wait 0.1");
+			Vector3 at = balloon.localPosition;
+			Assert.InRange(at.x, -576f, 576f);
+			Assert.InRange(at.y, 60f, 310f);
+		}
 	}
 
 	/// <summary>Two platforms on, the badavas of the first one stomped on the way.</summary>

@@ -114,9 +114,10 @@ public static class Scenes
 		main.BG1 = Platform("BG1", root);
 		main.BGNext = Platform("BGNext", root);
 
-		// The first screen, on BG1: a row of blocks over the floor, and a short pipe where the cake turns.
+		// The first screen, on BG1: a row of blocks over the floor (its top at y 0.3), and on its right end a
+		// short pipe where the cake turns back.
 		main.BrickStuff = Make("BrickStuff", main.BG1, 0f, 0f);
-		foreach (float x in new[] { 0.5f, 0.7f })
+		foreach (float x in new[] { 0.5f, 0.7f, 0.8f, 0.9f, 1.1f, 1.2f, 1.3f })
 		{
 			GameObject brick = Make("Brick", main.BrickStuff, x * Px, 1.05f * Px);
 			Add<BrickHandler>(brick, "brick");
@@ -138,9 +139,9 @@ public static class Scenes
 		Box(cake, 0.1f * Px, 0.1f * Px);
 		cake.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 		cakeBlock.AddComponent<CakeHandler>().cake = cake;
-		GameObject pipe = Make("Sprite_Pipe", main.BrickStuff, 1.9f * Px, 0.35f * Px);
+		GameObject pipe = Make("Sprite_Pipe", main.BrickStuff, 1.4f * Px, 1.2f * Px);
 		Add<UISprite>(pipe).spriteName = "pipe";
-		Box(pipe, 0.2f * Px, 0.3f * Px);
+		Box(pipe, 0.1f * Px, 0.2f * Px);
 
 		// The tutorial: the label with its text, the particle, and the ice cream on the floor ahead.
 		main.tutLabel = Make("Tutorial_Label", root, 0f, 0.3f * Px);

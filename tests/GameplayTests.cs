@@ -45,10 +45,17 @@ public class GameplayTests
 	public void TheCakesMakeMarioBig()
 	{
 		Playing();
+		Transform cake = All<cakeMovement>().Single().transform;
 		Put(1f, -0.5f);
-		Do("tap", "wait 0.4");
-		Put(0.6f, -0.5f);
-		Do("wait 4");
+		Do("tap", "wait 1.2");
+		Assert.True(gv.cakeIsReadyToMove);
+		float x = cake.position.x;
+		Do("wait 0.3");
+		Assert.True(cake.position.x < x);
+		Assert.False(cake.GetComponent<Rigidbody>().useGravity);
+		Assert.Equal(0.35f, cake.position.y, 2);
+		Put(cake.position.x - 0.1f, cake.position.y);
+		Do("wait 0.5");
 		Assert.True(gv.marioIsBig);
 		Assert.Equal(1.5f, mario.localScale.x, 2);
 		Assert.Empty(All<cakeMovement>());

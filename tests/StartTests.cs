@@ -103,11 +103,11 @@ public class StartTests
 		Do("tilt 0", "wait 0.5");
 		Assert.Equal(start - 0.4f, mario.position.x, 1);
 
-		// Right walks him to -0.26, then the world scrolls; a long jump clears the first screen's pipe.
+		// Right walks him to -0.26, then the world scrolls.
 		Do("right", "wait 3");
 		Assert.InRange(mario.position.x, -0.3f, -0.25f);
 		Assert.True(Find("BG1").position.x < -1.5f);
-		Do("tap", "tap", "wait 2.2");
+		Do("wait 2.2");
 		Assert.Equal(7, gv.currentDistance);
 		Assert.Equal(10, gv.currentScore);
 		Assert.Equal("Dist : 7", Label("Distance"));

@@ -256,7 +256,13 @@ public class GameplayTests
 		Assert.Equal(5, All<firemanFireHandler>().Length);
 		Assert.False(gv.flagHasCreated);
 		Assert.NotEqual(GV.RoboRockHeight.DownFlying, gv.roborockHeight);
+		Assert.Equal(GV.RoboHeight.UpFlying, gv.roboHeight);
 		Assert.False(gv.gameOverInProgress);
+
+		Transform fire = All<firemanFireHandler>().First().transform;
+		Put(fire.position.x, fire.position.y + fire.GetComponent<Rigidbody>().velocity.y / 60f);
+		Do("wait 0.02");
+		Assert.True(gv.gameOverInProgress);
 	}
 
 	[Fact]

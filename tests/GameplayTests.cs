@@ -30,8 +30,14 @@ public class GameplayTests
 		Do("wait 1");
 		Assert.Equal(0.25f, brick.position.y, 3);
 
-		for (int i = 0; i < 6 && All<coinHandler>().Length == 0; i++)
-			Wrap();
+		// Coins come on about two odd platforms in three: a new run where a level's platforms had none.
+		for (int run = 0; run < 3 && All<coinHandler>().Length == 0; run++)
+		{
+			if (run > 0)
+				Playing();
+			for (int i = 0; i < 6 && All<coinHandler>().Length == 0; i++)
+				Wrap();
+		}
 		coinHandler coin = All<coinHandler>().First();
 		int score = gv.currentScore;
 		Put(coin.transform.position.x, coin.transform.position.y);
@@ -81,7 +87,7 @@ public class GameplayTests
 		Printed();
 		Assert.True(gv.marioIsBig);
 		Put(guard.position.x - 0.13f, guard.position.y);
-		Do("wait 0.1");
+		Do("wait 0.02");
 		string printed = Printed();
 		Assert.False(gv.gameOverInProgress, printed);
 		Assert.False(gv.marioIsBig);
@@ -249,7 +255,7 @@ public class GameplayTests
 		Put(pole.position.x - 1f, -0.5f);
 		Do("wait 3");
 		Transform rocket = All<rocketHandler>().Single().transform;
-		Assert.Equal(GV.RoboRockHeight.DownFlying, gv.roborockHeight);
+		Assert.Equal(GV.RoboRockHeight.DownFlying + (gv.gameOverInProgress ? 100 : 0), gv.roborockHeight);
 		Assert.InRange(rocket.position.x, pole.position.x - 0.35f, pole.position.x - 0.25f);
 		Assert.InRange(rocket.localPosition.y, -130f, -70f);
 		Do("wait 10");

@@ -255,7 +255,8 @@ public class GameplayTests
 		Put(pole.position.x - 1f, -0.5f);
 		Do("wait 3");
 		Transform rocket = All<rocketHandler>().Single().transform;
-		Assert.Equal(GV.RoboRockHeight.DownFlying + (gv.gameOverInProgress ? 100 : 0), gv.roborockHeight);
+		Assert.False(gv.gameOverInProgress);
+		Assert.Equal(GV.RoboRockHeight.DownFlying, gv.roborockHeight);
 		Assert.InRange(rocket.position.x, pole.position.x - 0.35f, pole.position.x - 0.25f);
 		Assert.InRange(rocket.localPosition.y, -130f, -70f);
 		Do("wait 10");

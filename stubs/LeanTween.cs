@@ -90,8 +90,15 @@ public static class LeanTween
 			if (t >= 1f)
 			{
 				tweens.Remove(tween);
-				if (tween.onComplete != null)
-					tween.onComplete();
+				try
+				{
+					if (tween.onComplete != null)
+						tween.onComplete();
+				}
+				catch (Exception e)
+				{
+					Engine.LogError(e, tween.onComplete.Method.DeclaringType.Name + "." + tween.onComplete.Method.Name);
+				}
 			}
 		}
 	}

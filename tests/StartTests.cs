@@ -34,13 +34,16 @@ public class StartTests
 	[Fact]
 	public void PlayHidesTheMenuAndAfterAGameOverStartsAgainAtLevelOne()
 	{
-		Playing();
+		Boot();
+		Do("wait 4", "click Button_Play", "wait 1.5");
 		Assert.Equal(-2.4f, Find("Button_Play").position.x, 2);
 		Assert.Equal(1.3f, Find("Score").position.x, 2);
 		Assert.Equal(514f, Find("Button_Right").localPosition.x, 1);
 
-		// A coin from the question block, then a guard robot's hit.
-		Put(0.6f, -0.5f);
+		// The first play goes through the tutorial, then a coin from the question block and a guard robot's hit.
+		Do("click Tutorial_Label", "right", "wait 4", "release", "click Tutorial_Label", "tap", "wait 1", "click Tutorial_Label", "tap", "tap", "wait 1", "click Tutorial_Label");
+		Assert.Equal(0, gv.tutStepCount);
+		Put(All<QuestionHandler>().First().transform.position.x, -0.5f);
 		Do("tap", "wait 1.5");
 		Assert.Equal(1, gv.currentScore);
 		GameOver();
@@ -59,6 +62,12 @@ public class StartTests
 		Assert.InRange(mario.position.y, -0.55f, -0.45f);
 		Assert.Equal(0f, Find("BG1").position.x, 2);
 		Assert.Single(All<GuardRobotHandler>());
+
+		// The tutorial's label is gone: this second play has none, and walks on.
+		Assert.Equal(0, gv.tutStepCount);
+		Assert.Equal(2, PlayerPrefs.GetInt("tutCount", 0));
+		Do("right", "wait 6");
+		Assert.Equal(7, gv.currentDistance);
 	}
 
 	[Fact]

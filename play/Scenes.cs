@@ -245,7 +245,8 @@ public static class Scenes
 		main.badava.AddComponent<Rigidbody>();
 		Box(main.badava, 40f, 40f);
 		main.badava.AddComponent<badavaHandler>();
-		Box(Make("top", main.badava, 0f, 35f).AddComponent<badavaTop>().gameObject, 40f, 40f, true);
+		// Its top is a strip over the middle of the body: a walk into it meets the body first, a stomp the top.
+		Box(Make("top", main.badava, 0f, 25f).AddComponent<badavaTop>().gameObject, 24f, 10f, true);
 
 		// A pipe's top is at its position and it reaches 1 down; a long jump clears the tallest.
 		main.pipe = Engine.Prefab("pipe");

@@ -48,7 +48,7 @@ public class CakeHandler2 : MonoBehaviour {
 			
 			// Deactivated at once so no second trigger can fire; it is destroyed 2.6 s later.
 			gameObject.SetActive(false);
-			StartCoroutine(endingAnimation());			
+			Destroy(gameObject, 2.6f);
 		}
 	}
 	

@@ -36,7 +36,7 @@ public class GuardRobotHandler : MonoBehaviour {
 			if (temp3.x > rangeX) {
 				temp3.x = rangeX;
 				
-				rangeX = Random.Range(_thisTransform.localPosition.x - 40, 1140);
+				rangeX = Random.Range(_thisTransform.localPosition.x - 40, Mathf.Min(_thisTransform.localPosition.x - 40, 1140));
 				
 				directionIsRight = false;
 			}
@@ -84,7 +84,7 @@ public class GuardRobotHandler : MonoBehaviour {
 		gameObject.GetComponent<UISpriteAnimation>().Reset();
 		// Schedules itself again, so the blink restarts every 0.8 to 3 seconds for the object's
 		// lifetime.
-		LeanTween.delayedCall(Random.Range(0.8f,3f),BlinkEye);
+		LeanTween.delayedCall(gameObject, Random.Range(0.8f,3f),BlinkEye);
 	}
 	
 	void OnCollisionEnter(Collision collision) {

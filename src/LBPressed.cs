@@ -147,4 +147,10 @@ public class LBPressed : MonoBehaviour {
 			
 		} 
 	}
+	
+	void OnDestroy() {
+		SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_connected", OnPlayerConnected);
+		SA_Singleton<GooglePlayConnection>.instance.removeEventListener("player_disconnected", OnPlayerDisconnected);
+		SA_Singleton<GooglePlayManager>.instance.removeEventListener("score_submited", OnScoreSubmited);
+	}
 }

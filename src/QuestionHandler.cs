@@ -20,6 +20,8 @@ public class QuestionHandler : MonoBehaviour {
 			if (gameObject.GetComponent<UISprite>().spriteName != "simple") {
 			Singleton<GV>.Instance.produceBumpedSound = true;
 			LeanTween.moveY(gameObject, transform.position.y + 0.03f, 0.07f).setOnComplete(goBackToPossition);
+			gameObject.GetComponent<UISpriteAnimation>().framesPerSecond = 0 ;
+			gameObject.GetComponent<UISprite>().spriteName = "simple" ;
 			
 				coin.transform.rigidbody.useGravity = true;
 				Singleton<GV>.Instance.produceCoinSound = true;
@@ -34,8 +36,6 @@ public class QuestionHandler : MonoBehaviour {
 	void goBackToPossition(){
 		
 		LeanTween.moveY(gameObject, initialPossition, 0.07f);
-		gameObject.GetComponent<UISpriteAnimation>().framesPerSecond = 0 ;
-		gameObject.GetComponent<UISprite>().spriteName = "simple" ;
 		
 	}
 }

@@ -36,7 +36,7 @@ public class badavaHandler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Step is per frame, not scaled by deltaTime, so walking speed follows frame rate.
-		if(!Singleton<GV>.Instance.gameOverInProgress && _uiSpriteName  != "badavaPressed") {
+		if(!Singleton<GV>.Instance.gameOverInProgress && GetComponent<UISprite>().spriteName  != "badavaPressed") {
 			if(directionIsRight) {
 				temp = _thisTransform.position;
 				temp.x += .006f;
@@ -73,6 +73,7 @@ public class badavaHandler : MonoBehaviour {
 				StartCoroutine(endingAnimation());
 			} else {
 				Singleton<GV>.Instance.marioIsBig = false;
+				Singleton<GV>.Instance.sponningInProgress = true;
 				stoppStarting();
 				collision.gameObject.GetComponent<UISpriteAnimation>().namePrefix = "mario";
 				Singleton<GV>.Instance.produceReducingSound = true;

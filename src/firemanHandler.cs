@@ -266,7 +266,7 @@ public class firemanHandler : MonoBehaviour {
 	{
 		Singleton<GV>.Instance.possitionToInstantiate2 = _rightTrans.position;
 
-		go = Instantiate (fire, _rightTrans.position, Quaternion.identity) as GameObject;
+		Instantiate (fire, _rightTrans.position, Quaternion.identity);
 	}
 	
 	void ScaleBack()

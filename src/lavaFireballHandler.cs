@@ -30,7 +30,7 @@ public class lavaFireballHandler : MonoBehaviour {
 	}
 
 	void stayForSomeTime () {
-		LeanTween.delayedCall(2, moveUp);
+		LeanTween.delayedCall(gameObject, 2, moveUp);
 	}
 
 	void OnTriggerEnter(Collider other)

@@ -1316,7 +1316,8 @@ public class mainController : MonoBehaviour
 	/// <summary>
 	/// For the first three hurdled platforms of a level, this hands out each of Stair, Lava and
 	/// Pipe once, in random order. After that it picks evenly among all twelve single and paired
-	/// types, since Random.Range(1, 13) gives 1..12. The done flags are cleared on level up.
+	/// types, since Random.Range(1, 13) gives 1..12. The done flags are cleared on level up and on
+	/// restart.
 	/// </summary>
 	GV.PlatformType getPipeStairOrLava()
 	{
@@ -1781,6 +1782,9 @@ public class mainController : MonoBehaviour
 			Singleton<GV>.Instance.startingCodeExecuted = true;
 			Singleton<GV>.Instance.firstHurdleHasCreated = false;
 			Singleton<GV>.Instance.flagHasCreated = false;
+			doneWithStair = false;
+			doneWithLava = false;
+			doneWithPipe = false;
 
 			SetCollider (100f, 100f, 1);
 			SetCollider (100f, 100f, 2);

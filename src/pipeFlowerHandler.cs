@@ -33,7 +33,7 @@ public class pipeFlowerHandler : MonoBehaviour {
 
 	void upperStay () {
 
-		LeanTween.delayedCall (2, moveDown);
+		LeanTween.delayedCall (this.gameObject, 2, moveDown);
 	}
 
 	void moveDown () {
@@ -43,7 +43,7 @@ public class pipeFlowerHandler : MonoBehaviour {
 
 	void stayForSomeTime () {
 
-		LeanTween.delayedCall (2, moveUp);
+		LeanTween.delayedCall (this.gameObject, 2, moveUp);
 	}
 
 	void OnTriggerEnter (Collider other) {

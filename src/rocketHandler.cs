@@ -182,7 +182,7 @@ public class rocketHandler : MonoBehaviour {
 					LeanTween.moveLocalX(gameObject, fireBottom - 16, .1f).setEase(LeanTweenType.easeOutBounce).setOnComplete(MoveYBack);
 					
 					Singleton<GV>.Instance.possitionToInstantiate2 = fireAttached.transform.position;
-					go = Instantiate(fire, fireAttached.transform.position, Quaternion.identity) as GameObject;
+					Instantiate(fire, fireAttached.transform.position, Quaternion.identity);
 					tillFireCount ++;
 					// Short gaps never come twice in a row; a short gap is always followed by a
 					// long one.

@@ -11,8 +11,8 @@ public class showAds : MonoBehaviour {
 
 		if (SA_Singleton<AndroidAdMobController>.instance.IsInited) {
 			
-			// If already inited with this same unit ID, setup is skipped and only a new load is
-			// requested below.
+			// If already inited with this same unit ID, setup is skipped: this instance only adds its
+			// listeners, and a new load is requested below.
 			if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID")) {
 				
 				SA_Singleton<AndroidAdMobController>.instance.Init("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
@@ -26,6 +26,10 @@ public class showAds : MonoBehaviour {
 				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);	
 				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);	
 				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);	
+			} else {
+				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);
+				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);
 			}
 		} else {
 			
@@ -52,10 +56,14 @@ public class showAds : MonoBehaviour {
 
 			GV.Instance.showads = false;
 
-			// Only a loaded ad is shown; -1 and 0 skip showing.
+			// Only a loaded ad is shown; -1 and 0 skip showing, and after a failed load a new one is
+			// requested.
 			if (loadingStatus == 1) {
 
 				SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd ();
+			} else if (loadingStatus == -1) {
+
+				SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd ();
 			}
 		}
 	}
@@ -76,5 +84,12 @@ public class showAds : MonoBehaviour {
 		
 		// Closing starts the next load so an ad can be ready for the next show.
 		SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd ();
+	}
+
+	void OnDestroy () {
+
+		SA_Singleton<AndroidAdMobController>.instance.removeEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+		SA_Singleton<AndroidAdMobController>.instance.removeEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);
+		SA_Singleton<AndroidAdMobController>.instance.removeEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);
 	}
 }

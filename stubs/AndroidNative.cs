@@ -23,6 +23,8 @@ namespace UnionAssets.FLE
 
 		public void addEventListener(string eventName, Action<CEvent> handler) { Listeners(eventName).Add(handler); }
 
+		public void removeEventListener(string eventName, Action handler) { Listeners(eventName).Remove(handler); }
+
 		public void removeEventListener(string eventName, Action<CEvent> handler) { Listeners(eventName).Remove(handler); }
 
 		public void dispatch(string eventName, object data = null)

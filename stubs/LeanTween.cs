@@ -166,6 +166,14 @@ public static class LeanTween
 		return tween;
 	}
 
+	/// <summary>A delayed call tied to the object: cancel drops it, and so does the object's end.</summary>
+	public static LTDescr delayedCall(GameObject go, float delay, Action callback)
+	{
+		LTDescr tween = delayedCall(delay, callback);
+		tween.target = go;
+		return tween;
+	}
+
 	public static void cancel(GameObject go)
 	{
 		tweens.RemoveAll(tween => (object)tween.target == go);

@@ -134,6 +134,36 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void ABadavaShrinksABigMarioWhoThenHasTwoSecondsBeforeItKills()
+	{
+		Playing();
+		Transform growth = All<CakeHandler2>().Single().transform;
+		Put(growth.position.x - 0.05f, -0.5f);
+		Do("wait 0.5");
+		Wrap();
+		Do("wait 1");
+		// The last of the group, met from behind as it walks away to the left.
+		Transform badava = All<badavaHandler>().OrderBy(b => b.transform.position.x).Last().transform;
+		Printed();
+		Put(badava.position.x + 0.16f, badava.position.y);
+		Do("wait 0.02");
+		Put(badava.position.x + 0.6f, -0.5f);
+		Assert.False(gv.marioIsBig);
+		Assert.Contains("sound: sizeReduce", Printed());
+
+		Do("wait 0.5");
+		Put(badava.position.x + 0.13f, badava.position.y);
+		Do("wait 0.02");
+		Put(badava.position.x + 0.6f, -0.5f);
+		Assert.False(gv.gameOverInProgress);
+		Do("wait 1.6");
+		Put(badava.position.x + 0.13f, badava.position.y);
+		Do("wait 0.02");
+		Assert.True(gv.gameOverInProgress);
+		Assert.Contains("sound: lifeLost", Printed());
+	}
+
+	[Fact]
 	public void LavaItsFireballAndThePipeFlowerKill()
 	{
 		foreach (System.Type hazard in new[] { typeof(lavaHandler), typeof(lavaFireballHandler), typeof(pipeFlowerHandler) })
@@ -336,14 +366,14 @@ public class GameplayTests
 		}
 	}
 
-	/// <summary>Two platforms on, the badavas of the first one stomped on the way.</summary>
+	/// <summary>Two platforms on, the badavas of the first one stomped on the way, the last first: none walks into him.</summary>
 	static void ToTheFirstHurdle()
 	{
 		Playing();
 		Wrap();
-		foreach (badavaHandler badava in All<badavaHandler>())
+		foreach (badavaHandler badava in All<badavaHandler>().OrderByDescending(b => b.transform.position.x))
 		{
-			Put(badava.transform.position.x, badava.transform.position.y + 0.4f);
+			Put(badava.transform.position.x, badava.transform.position.y + 0.17f);
 			Do("wait 0.4");
 		}
 		Wrap();

@@ -52,11 +52,4 @@ public class CakeHandler2 : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator endingAnimation () {
-		
-		
-		yield return new WaitForSeconds (2.6f);
-		Destroy(gameObject);
-	}
-	
 } 

@@ -10,12 +10,10 @@ public class badavaHandler : MonoBehaviour {
 	bool directionEntertained;
 	GameObject go;
 	Transform _thisTransform;
-	string _uiSpriteName;
 
 	// Use this for initialization
 	void Start () {
 		_thisTransform = transform;
-		_uiSpriteName = GetComponent<UISprite>().spriteName;
 		// Up to three walk as a group. BadavaOne picks a random x in 1.8–4.2 and stores it; the
 		// others read that stored value and stand 0.26 and 0.52 to its right.
 		if(Singleton<GV>.Instance.badavaNum == GV.BadavaNumber.BadavaOne) {

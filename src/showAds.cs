@@ -11,8 +11,8 @@ public class showAds : MonoBehaviour {
 
 		if (SA_Singleton<AndroidAdMobController>.instance.IsInited) {
 			
-			// If already inited with this same unit ID, setup is skipped: this instance only adds its
-			// listeners, and a new load is requested below.
+			// If already inited with this same unit ID, setup is skipped; this instance's listeners and
+			// a new load are still added below.
 			if (!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID")) {
 				
 				SA_Singleton<AndroidAdMobController>.instance.Init("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
@@ -22,14 +22,6 @@ public class showAds : MonoBehaviour {
 				
 				SA_Singleton<AndroidAdMobController>.instance.AddKeyword ("world");
 				SA_Singleton<AndroidAdMobController>.instance.AddKeyword ("strategy");
-				
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);	
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);	
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);	
-			} else {
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);
-				SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);
 			}
 		} else {
 			
@@ -39,13 +31,12 @@ public class showAds : MonoBehaviour {
 			
 			SA_Singleton<AndroidAdMobController>.instance.AddKeyword ("world");
 			SA_Singleton<AndroidAdMobController>.instance.AddKeyword ("strategy");
-			
-			SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);	
-			SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);	
-			SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);	
 		}
 
-		// A load is requested on every Start, whichever branch ran.
+		// Listeners are added and a load is requested on every Start, whichever branch ran.
+		SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_loaded", OnInterstisialsLoaded);	
+		SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_closed", OnInterstisialsClosed);	
+		SA_Singleton<AndroidAdMobController>.instance.addEventListener ("on_interstitial_ad_failed_loading", OnInterstisialsFailedLoading);	
 		SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd ();
 	}
 	

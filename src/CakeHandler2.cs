@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Growth cake that pulses in color and size until the hero touches it.
@@ -35,8 +34,7 @@ public class CakeHandler2 : MonoBehaviour {
 	/// Converts 0–255 channels to 0–1; e.g. 223 becomes about 0.875.
 	/// </summary>
 	public static Vector4 CC (float r, float g, float b, float a){
-		Vector4 c =  new Vector4(r /255, g / 255, b / 255, a / 255);
-		return c;
+		return new Vector4(r /255, g / 255, b / 255, a / 255);
 	}
 	void  OnTriggerEnter ( Collider  other  ){		 
 		if(other.gameObject.name  == "Sprite_Mario" && Singleton<GV>.Instance.gameOverInProgress == false){		         

@@ -7,7 +7,6 @@ using System.Collections;
 public class GuardRobotHandler : MonoBehaviour {
 	GameObject go ;
 	private Vector3 temp3;
-	float temp;
 	
 	private Transform _thisTransform;
 	

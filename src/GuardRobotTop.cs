@@ -5,7 +5,6 @@ using System.Collections;
 /// Trigger on a robot's head; a stomp knocks the parent robot down and spins it away.
 /// </summary>
 public class GuardRobotTop : MonoBehaviour {
-	Vector3 tempVec3;
 	void  OnTriggerEnter ( Collider  other  )
     {		 
 		if(other.gameObject.name  == "Sprite_Mario" && Singleton<GV>.Instance.gameOverInProgress == false){

@@ -75,7 +75,7 @@ public class badavaHandler : MonoBehaviour {
 				stoppStarting();
 				collision.gameObject.GetComponent<UISpriteAnimation>().namePrefix = "mario";
 				Singleton<GV>.Instance.produceReducingSound = true;
-				LeanTween.scale(collision.gameObject, new Vector3(1f, 1f, 1f), .4f);;
+				LeanTween.scale(collision.gameObject, new Vector3(1f, 1f, 1f), .4f);
 				// Top collider is off so the shrinking hero cannot stomp at once; hideTopColider
 				// restores it after 2.2 s.
 				_thisTransform.FindChild("top").GetComponent<BoxCollider>().enabled = false;
@@ -110,7 +110,7 @@ public class badavaHandler : MonoBehaviour {
 		temp.y = 5f;
 		go.rigidbody.isKinematic = false;
 		go.rigidbody.useGravity = true;
-		go.rigidbody.velocity = (temp);
+		go.rigidbody.velocity = temp;
 		go.GetComponent<BoxCollider>().enabled = false;
 	}
 

@@ -21,7 +21,6 @@ public class dropperHandler : MonoBehaviour {
 
 	GameObject go;
 	Vector3 temp3;
-	float temp;
 	bool doneWithFire;
 	bool directionIsRight;
 	float index;
@@ -77,7 +76,7 @@ public class dropperHandler : MonoBehaviour {
 			Singleton<GV>.Instance.possitionToInstantiate1 = _fireAttachTrans.position;
 
 
-			go = Instantiate(fire, _fireAttachTrans.position, Quaternion.identity) as GameObject;
+			Instantiate(fire, _fireAttachTrans.position, Quaternion.identity);
 
 			doneWithFire = true;
 

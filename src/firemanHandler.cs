@@ -23,7 +23,6 @@ public class firemanHandler : MonoBehaviour {
 	
 	GameObject go;
 	Vector3 temp3;
-	float temp;
 	float index;
 	bool directionIsRight = true;
 
@@ -259,7 +258,7 @@ public class firemanHandler : MonoBehaviour {
 		// The position is written before Instantiate, since the new fire reads it in Start.
 		Singleton<GV>.Instance.possitionToInstantiate2 = _leftTrans.position;
 		
-		go = Instantiate (fire, _leftTrans.position, Quaternion.identity) as GameObject;
+		Instantiate (fire, _leftTrans.position, Quaternion.identity);
 	}
 	
 	void FireTwo()

@@ -65,7 +65,7 @@ public class lavaFireballHandler : MonoBehaviour {
 		temp.y = 5f;
 		go.rigidbody.isKinematic = false;
 		go.rigidbody.useGravity = true;
-		go.rigidbody.velocity = (temp);
+		go.rigidbody.velocity = temp;
 		go.GetComponent<BoxCollider>().enabled = false;
 	}
 

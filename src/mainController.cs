@@ -227,7 +227,7 @@ public class mainController : MonoBehaviour
 			// The first scene is named "2" so RemoveHurdles takes it away once platform 3 is
 			// prepared.
 			go = Instantiate(FirstScene, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-			(go as GameObject).name = "2";
+			go.name = "2";
 			go.transform.parent = _bgNextTran;
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 

@@ -11,7 +11,6 @@ public class rocketHandler : MonoBehaviour {
 
 	float amplitudeY = 5.0f;
 	float omegaY     = 50.0f;
-	float temp;
 	float index;
 
 	bool doneWithFire = false;
@@ -128,7 +127,7 @@ public class rocketHandler : MonoBehaviour {
 		temp3.y = 5f;
 		go.rigidbody.isKinematic = false;
 		go.rigidbody.useGravity = true;
-		go.rigidbody.velocity = (temp3);
+		go.rigidbody.velocity = temp3;
 		go.GetComponent<BoxCollider>().enabled = false;
 	}
 

@@ -96,13 +96,9 @@ public class GV : Singleton<GV>  {
 	
 	public RoboRockHeight roborockHeight = RoboRockHeight.UpFlying;
 	
-	public float _x;
-	public float _y;
-	public float _z ;
+	public float lavaX;
 	
-	public float __x;
-	public float __y;
-	public float __z;
+	public float secondLavaX;
 	
 	
 	public float firstPossitionX;

@@ -10,18 +10,18 @@ public class lavaHandler : MonoBehaviour {
 	private GameObject go;
 	private void Start() {
 		if(name == "1"){
-			transform.position = new Vector3(3.32f + Singleton<GV>.Instance._x, -0.81f, 0);
+			transform.position = new Vector3(3.32f + Singleton<GV>.Instance.lavaX, -0.81f, 0);
 			name = "" + Singleton<GV>.Instance.completedPlatforms;
 		}
 		else if(name == "2")
 		{
-			transform.position = new Vector3(3.32f + Singleton<GV>.Instance._x, -0.81f, 0);
+			transform.position = new Vector3(3.32f + Singleton<GV>.Instance.lavaX, -0.81f, 0);
 			name = "" + Singleton<GV>.Instance.completedPlatforms;
 		}
 		else if(name == "3"){
-			// Name "3" offsets from __x rather than _x; names other than "1", "2" or "3" keep
-			// their spawn position.
-			transform.position = new Vector3(3.32f + Singleton<GV>.Instance.__x, -0.81f, 0);
+			// Name "3" offsets from secondLavaX rather than lavaX; names other than "1", "2" or "3"
+			// keep their spawn position.
+			transform.position = new Vector3(3.32f + Singleton<GV>.Instance.secondLavaX, -0.81f, 0);
 			name = "" + Singleton<GV>.Instance.completedPlatforms;
 		}
 	}

@@ -1034,9 +1034,9 @@ public class mainController : MonoBehaviour
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 		}else if(type == GV.PlatformType.Lava)
 		{
-			// The lava piece and its collider gap each use their own Random.Range call. _x is the
+			// The lava piece and its collider gap each use their own Random.Range call. lavaX is the
 			// value handed to SetCollider.
-			Singleton<GV>.Instance._x = Random.Range(-1.2f, 1.2f);
+			Singleton<GV>.Instance.lavaX = Random.Range(-1.2f, 1.2f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(-1.2f, 1.2f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "1";
@@ -1044,10 +1044,10 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 		}else if(type == GV.PlatformType.Stair)
@@ -1102,8 +1102,8 @@ public class mainController : MonoBehaviour
 				go.transform.parent = _bgTransform;
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 			
-			// _x is kept in GV, so other code can read the gap position of the latest lava.
-			Singleton<GV>.Instance._x = Random.Range(1.2f, 0.4f);
+			// lavaX is kept in GV, so other code can read the gap position of the latest lava.
+			Singleton<GV>.Instance.lavaX = Random.Range(1.2f, 0.4f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(1.2f, 0.4f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "1";
@@ -1111,10 +1111,10 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 		}else if(type == GV.PlatformType.PipeStair)
@@ -1144,7 +1144,7 @@ public class mainController : MonoBehaviour
             go.transform.rotation = Quaternion.Euler(temp);
 		}else if(type == GV.PlatformType.LavaLava)
 		{
-			Singleton<GV>.Instance._x = Random.Range(-1.2f, -0.34f);
+			Singleton<GV>.Instance.lavaX = Random.Range(-1.2f, -0.34f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(-1.2f, -0.34f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "2";
@@ -1155,9 +1155,9 @@ public class mainController : MonoBehaviour
 				go.transform.parent = _bgTransform;
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 			
-			// The second lava gap goes into __x, so SetCollider gets both gap positions and builds
-			// the two-gap floor.
-			Singleton<GV>.Instance.__x = Random.Range(1.2f, 0.4f);
+			// The second lava gap goes into secondLavaX, so SetCollider gets both gap positions and
+			// builds the two-gap floor.
+			Singleton<GV>.Instance.secondLavaX = Random.Range(1.2f, 0.4f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(1.2f, 0.34f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "3";
@@ -1165,15 +1165,15 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, Singleton<GV>.Instance.__x, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, Singleton<GV>.Instance.secondLavaX, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, Singleton<GV>.Instance.__x, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, Singleton<GV>.Instance.secondLavaX, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 		}else if(type == GV.PlatformType.LavaPipe)
 		{
-			Singleton<GV>.Instance._x = Random.Range(-1.2f, -0.4f);
+			Singleton<GV>.Instance.lavaX = Random.Range(-1.2f, -0.4f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(-1.2f, -0.4f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "1";
@@ -1181,10 +1181,10 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 			
@@ -1198,7 +1198,7 @@ public class mainController : MonoBehaviour
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 		}else if(type == GV.PlatformType.LavaStair)
 		{
-			Singleton<GV>.Instance._x = Random.Range(-1.2f, -0.4f);
+			Singleton<GV>.Instance.lavaX = Random.Range(-1.2f, -0.4f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(-1.2f, -0.4f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "1";
@@ -1206,10 +1206,10 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 			
@@ -1266,7 +1266,7 @@ public class mainController : MonoBehaviour
             temp.z = 90.0f;
             go.transform.rotation = Quaternion.Euler(temp);
 			
-			Singleton<GV>.Instance._x = Random.Range(1.2f, 0.4f);
+			Singleton<GV>.Instance.lavaX = Random.Range(1.2f, 0.4f);
 			
 			go = Instantiate(lava, new Vector3(Random.Range(1.2f, 0.4f), -0.4f, 0), Quaternion.identity) as GameObject;
 			go.gameObject.name = "1";
@@ -1274,10 +1274,10 @@ public class mainController : MonoBehaviour
 			if (Singleton<GV>.Instance.completedPlatforms % 2 == 0)
 			{
 				go.transform.parent = _bgNextTran;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 2);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 2);
 			}else{
 				go.transform.parent = _bgTransform;
-				SetCollider(Singleton<GV>.Instance._x, 100f, 1);
+				SetCollider(Singleton<GV>.Instance.lavaX, 100f, 1);
 			}
 			go.transform.localScale = new Vector3(1f, 1f, 1f);
 			

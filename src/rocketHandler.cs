@@ -14,7 +14,7 @@ public class rocketHandler : MonoBehaviour {
 	float index;
 
 	bool doneWithFire = false;
-	float fireBottom;
+	float fireX;
 	int numberOfFiresRequired;
 	GameObject go;
 	Vector3 temp3;
@@ -71,7 +71,7 @@ public class rocketHandler : MonoBehaviour {
 			// The fire run starts once per descent, when y first drops below 260.
 			if(_thisTransform.localPosition.y < 260 && !doneWithFire) {
 				doneWithFire = true;
-				MakeFirstLogic();
+				StartFireRun();
 			}
 		}
 		if(Singleton<GV>.Instance.roborockHeight == GV.RoboRockHeight.DownFlying) {
@@ -135,7 +135,7 @@ public class rocketHandler : MonoBehaviour {
 	/// Fires per level: 1→5, 2→6, 3→7, 4→8, 5–10→9, 11–15→10, 16–20→11, 21–25→12, 26+→13. Level 0
 	/// or below keeps the previous count.
 	/// </summary>
-	void MakeFirstLogic() {
+	void StartFireRun() {
 		if(Singleton<GV>.Instance.currentLevel == 1) {
 			numberOfFiresRequired = 5;
 		} else if(Singleton<GV>.Instance.currentLevel == 2) {
@@ -176,9 +176,9 @@ public class rocketHandler : MonoBehaviour {
 				if(Singleton<GV>.Instance.roborockHeight == GV.RoboRockHeight.GoingDown && tillFireCount < 3 || Singleton<GV>.Instance.flagPossition.x < 1.64f && tillFireCount < 4 || Singleton<GV>.Instance.flagPossition.x < 1.4f) {
 					print("3");
 					numberOfFiresRequired--;
-					fireBottom = _thisTransform.localPosition.x;
-					// Recoil: jolts 16 units left; MoveYBack returns it to fireBottom.
-					LeanTween.moveLocalX(gameObject, fireBottom - 16, .1f).setEase(LeanTweenType.easeOutBounce).setOnComplete(MoveYBack);
+					fireX = _thisTransform.localPosition.x;
+					// Recoil: jolts 16 units left; MoveXBack returns it to fireX.
+					LeanTween.moveLocalX(gameObject, fireX - 16, .1f).setEase(LeanTweenType.easeOutBounce).setOnComplete(MoveXBack);
 					
 					Singleton<GV>.Instance.possitionToInstantiate2 = fireAttached.transform.position;
 					Instantiate(fire, fireAttached.transform.position, Quaternion.identity);
@@ -210,8 +210,8 @@ public class rocketHandler : MonoBehaviour {
 		}
 	}
 
-	void MoveYBack() {
-		LeanTween.moveLocalX(gameObject, fireBottom, .1f).setEase(LeanTweenType.easeOutBounce);
+	void MoveXBack() {
+		LeanTween.moveLocalX(gameObject, fireX, .1f).setEase(LeanTweenType.easeOutBounce);
 	}
 
 	/// <summary>

@@ -19,12 +19,12 @@ public class CakeHandler2 : MonoBehaviour {
 	/// Pulses between tinted at 95% scale and plain at 105%, 0.3 s each, forever.
 	/// </summary>
 	void MakeColorGolden() {
-		gameObject.GetComponent<UISprite>().color = CC  (255,223,223,255) ;
+		gameObject.GetComponent<UISprite>().color = ColorFrom255  (255,223,223,255) ;
 		LeanTween.scale(gameObject, new Vector2(0.95f,0.95f),0.3f).setOnComplete(MakeColororiginal);
 	}
 	
 	void MakeColororiginal() {
-		gameObject.GetComponent<UISprite>().color =  CC ( 255,255,255,255) ;
+		gameObject.GetComponent<UISprite>().color =  ColorFrom255 ( 255,255,255,255) ;
 		LeanTween.scale(gameObject, new Vector2(1.05f,1.05f),0.3f).setOnComplete(MakeColorGolden);
 	}
 	
@@ -33,7 +33,7 @@ public class CakeHandler2 : MonoBehaviour {
 	/// <summary>
 	/// Converts 0–255 channels to 0–1; e.g. 223 becomes about 0.875.
 	/// </summary>
-	public static Vector4 CC (float r, float g, float b, float a){
+	public static Vector4 ColorFrom255 (float r, float g, float b, float a){
 		return new Vector4(r /255, g / 255, b / 255, a / 255);
 	}
 	void  OnTriggerEnter ( Collider  other  ){		 

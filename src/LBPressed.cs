@@ -65,15 +65,15 @@ public class LBPressed : MonoBehaviour {
 		}
 		else if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 		    // A best score of 0 skips submitting and opens the board directly.
-		    int k = PlayerPrefs.GetInt("BS", 0 );
-			if (k == 0){			
+		    int bestScore = PlayerPrefs.GetInt("BS", 0 );
+			if (bestScore == 0){			
 				print ("%%% showLeaderBoard1 %%%%");
 				SA_Singleton<GooglePlayManager>.instance.showLeaderBoard("leaderboard_easy");      print ("%%% showLeaderBoard2 %%%%");
 								
 			 	LBButtonEnabled = true;
 				} else {
 					print ("%%% submitScore1 %%%%");
-					SA_Singleton<GooglePlayManager>.instance.submitScore ("leaderboard_easy", k);
+					SA_Singleton<GooglePlayManager>.instance.submitScore ("leaderboard_easy", bestScore);
 					
 					print ("%%% submitScore2 %%%%");
 				
@@ -92,15 +92,15 @@ public class LBPressed : MonoBehaviour {
 			// Connection made after a click continues with the same show or submit step.
 			if (HandleCallbackConnected) {
 				HandleCallbackConnected = false;
-				int k = PlayerPrefs.GetInt("BS", 0 );
-				if (k == 0){
+				int bestScore = PlayerPrefs.GetInt("BS", 0 );
+				if (bestScore == 0){
 				print ("%%% 2showLeaderBoard1 %%%%");
 			   	SA_Singleton<GooglePlayManager>.instance.showLeaderBoard("leaderboard_easy");  
 					print ("%%% 2showLeaderBoard2 %%%%");
 					
 				 	LBButtonEnabled = true;
 				} else {print ("%%% 2submitScore1 %%%%");
-					SA_Singleton<GooglePlayManager>.instance.submitScore ("leaderboard_easy", k);
+					SA_Singleton<GooglePlayManager>.instance.submitScore ("leaderboard_easy", bestScore);
 					print ("%%% 2submitScore2 %%%%");
 				}
 		}

@@ -696,8 +696,8 @@ public class mainController : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.Escape))
 		{
 			// Time is frozen while the exit dialog is open. OnDialogPopUpClose sets it back to 1.
-			AndroidDialog d = AndroidDialog.Create ("Confirm !!", "Do you really want to exit?");
-			d.addEventListener("complete", OnDialogPopUpClose); 
+			AndroidDialog dialog = AndroidDialog.Create ("Confirm !!", "Do you really want to exit?");
+			dialog.addEventListener("complete", OnDialogPopUpClose); 
 			Time.timeScale = 0f;
 		}
 		// Step 3 is set elsewhere. The particle shows for 1.2 s before the jump tutorial text.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Fire dropped by the dropper. It kills or shrinks the player on contact and removes itself once
+/// Fire dropped by the rocket. It kills or shrinks the player on contact and removes itself once
 /// it falls off screen.
 /// </summary>
 public class firemanFireHandler : MonoBehaviour {

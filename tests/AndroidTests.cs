@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 13 to 17, through the Android kit: rate, leaderboard, share, ads, back key.</summary>
+/// <summary>Through the Android kit: rate, leaderboard, share, ads, back key.</summary>
 public class AndroidTests
 {
 	[Fact]

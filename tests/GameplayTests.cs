@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 7 to 12, 18 and 19: coins and blocks, power-ups, hazards, robots, flag, game over, FPS, scenery.</summary>
+/// <summary>Coins and blocks, power-ups, hazards, robots, flag, game over, FPS, scenery.</summary>
 public class GameplayTests
 {
 	[Fact]

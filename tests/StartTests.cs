@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 1 to 6: splash, opening, play and restart, tutorial, move and scroll, jumps.</summary>
+/// <summary>Splash, opening, play and restart, tutorial, move and scroll, jumps.</summary>
 public class StartTests
 {
 	[Fact]

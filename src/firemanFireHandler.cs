@@ -14,8 +14,8 @@ public class firemanFireHandler : MonoBehaviour {
 		
 	void Start () 
 	{
-		// Takes its start from possitionToInstantiate2, which FireOne and FireTwo write. The
-		// dropper writes possitionToInstantiate1 instead.
+		// Takes its start from possitionToInstantiate2, which the rocket writes just before the drop.
+		// The dropper writes possitionToInstantiate1 instead.
 		transform.position = Singleton<GV>.Instance.possitionToInstantiate2;
 	}
 	

@@ -17,6 +17,7 @@ public static class Game
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
+		UnityEngine.Random.seed = 1;
 		Program.Start();
 	}
 

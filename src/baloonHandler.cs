@@ -3,7 +3,6 @@ using UnityEngine;
 public class baloonHandler : MonoBehaviour {
 	int newX;
 	int newY;
-	Vector3 pos = Vector3.zero;
 
 	// Use this for initialization
 	void Start () {
